@@ -73,6 +73,7 @@ public class PanalManager : MonoBehaviour
 	  public void OnMenu()
 	  {
           AdsManager.Instance.ShowHeyzapInterstitial();
+        PlayerPrefs.SetInt("BackFromGame", 1);
         Application.LoadLevel("MainMenu");
         Time.timeScale = 1f;
 	  }
@@ -133,9 +134,9 @@ public class PanalManager : MonoBehaviour
 	public void levelcomplete()
 	{
 		int level_1 = PlayerPrefs.GetInt("level");
-		// Stores the finished level number as the highest unlocked level. LevelSelect hides
+		// Stores the level after the finished one as the highest unlocked level. LevelSelect hides
 		// overlays up to this value.
-		PlayerPrefs.SetInt("un_lock",level_1);
+		PlayerPrefs.SetInt("un_lock",level_1 + 1);
 		LevelComplete.SetActive(true);
 		Play_panal.SetActive(false);
        
