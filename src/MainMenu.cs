@@ -32,7 +32,9 @@ public class MainMenu : MonoBehaviour {
 		SoundOn.SetActive (false);
 		ali = PlayerPrefs.GetInt ("Ali");
 		
-		SoundValue = PlayerPrefs.GetInt ("SoundValue");
+		SoundValue = PlayerPrefs.GetInt ("SoundValue", 1);
+		if (SoundValue == 0)
+			OnSoundOff ();
 		play_panal = GameObject.Find("PlayPanal");
 		play_panal.SetActive (true);
 		

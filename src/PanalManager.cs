@@ -34,9 +34,9 @@ public class PanalManager : MonoBehaviour
 	
 	void Update ()
 	{
-		// Checked every frame once time runs out. It disables car control and shows the time-up
-		// panel.
-		if (gameTime.gameTimer <= 0)
+		// Checked every frame once time runs out, until Restart or levelcomplete stops the timer.
+		// It disables car control and shows the time-up panel.
+		if (gameTime.gameTimer <= 0 && gameTime.enabled)
 		 {
              TimeUp.SetActive(true); 
              Play_panal.SetActive(false);
@@ -139,6 +139,7 @@ public class PanalManager : MonoBehaviour
 		PlayerPrefs.SetInt("un_lock",level_1 + 1);
 		LevelComplete.SetActive(true);
 		Play_panal.SetActive(false);
+		gameTime.enabled = false;
        
 
     }

@@ -89,7 +89,8 @@ namespace UnityEngine
         static readonly Dictionary<string, int> ints = new Dictionary<string, int>();
 
         public static void SetInt(string key, int value) { ints[key] = value; }
-        public static int GetInt(string key) { return ints.TryGetValue(key, out int value) ? value : 0; }
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue) { return ints.TryGetValue(key, out int value) ? value : defaultValue; }
         public static bool HasKey(string key) { return ints.ContainsKey(key); }
         public static void DeleteAll() { ints.Clear(); }
     }

@@ -260,7 +260,12 @@ public class GameTests
     [Fact]
     public void NextLevelLoadsTheLevelAfterWithOneAd()
     {
-        StartLevel(2).next_level_Day();
+        PanalManager manager = StartLevel(2);
+        manager.levelcomplete();
+        // Time running out on the complete panel must not stall the bar.
+        Script<Timer>("Timer").gameTimer = 0.03f;
+        Engine.Wait(0.06f);
+        manager.next_level_Day();
         Assert.Equal(3, PlayerPrefs.GetInt("level"));
         RunBar("Ad:", 3.2f, 8, "LevelScene");
         Engine.Wait(0.02f);
