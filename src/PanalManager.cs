@@ -133,10 +133,10 @@ public class PanalManager : MonoBehaviour
 	
 	public void levelcomplete()
 	{
-		int level_1 = PlayerPrefs.GetInt("level");
+		int level = PlayerPrefs.GetInt("level");
 		// Stores the level after the finished one as the highest unlocked level. LevelSelect hides
 		// overlays up to this value.
-		PlayerPrefs.SetInt("un_lock",level_1 + 1);
+		PlayerPrefs.SetInt("un_lock",level + 1);
 		LevelComplete.SetActive(true);
 		Play_panal.SetActive(false);
 		gameTime.enabled = false;
