@@ -20,7 +20,7 @@ public class MainMenu : MonoBehaviour {
 	
 	public float TimeLeft;
 	
-	bool LevelMap ,Me,H;
+	bool LevelMap ,Me,Help;
 
 	int CompleteValue,ali,SoundValue;
 	
@@ -83,7 +83,7 @@ public class MainMenu : MonoBehaviour {
 	
 	public void OnHelp()
 	{
-		H = true;
+		Help = true;
 	}
 	
 	public void OnSoundOff()
